@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour yet.
+/// </summary>
+public class ChangeNukeMessage_EN : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () 
+    {	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+		
+	}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Counts time down and shows it with two decimals, or shows nothing once it reaches zero.
+/// </summary>
+public class NukeTimeLeft : MonoBehaviour {
+
+    public float time;
+    private TextMesh textToAdd;
+
+	// Use this for initialization
+	void Start () {
+        textToAdd = GetComponent<TextMesh>();
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+        time -= Time.deltaTime;
+        if (time > 0)
+        {
+            // Rounding writes back into time, so the stored value itself keeps only two decimals.
+            time = (float)Math.Round(time, 2);
+            textToAdd.text = time.ToString();
+        }
+        else
+        {
+            textToAdd.text = string.Empty;
+        }
+	}
+
+    /// <summary>
+    /// Replaces the remaining time; it does not add to it.
+    /// </summary>
+    public void ChangeTime (float timeToAdd)
+    {
+        time = timeToAdd;
+    }
+}
