@@ -18,7 +18,7 @@ public class MudeTextoVoceSabia : MonoBehaviour
         // ignored.
         if (totalDeathsToShowOnMessage >= 500)
         {
-            Social.ReportProgress("ACHIEVEMENT_ID_PLACEHOLDER", 100.0f, (success) => { });
+            Social.ReportProgress("CggI84ihiU4QAhAG", 100.0f, (success) => { });
         }
 
         if(deathsText != null)

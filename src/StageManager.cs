@@ -834,6 +834,32 @@ public class StageManager : MonoBehaviour {
 
 
         int difficultyLevel = ES2.Load<int>("CurrentDifficultyLevel.txt");
+
+        // Marks the won level's achievements; the index map is in SteamAchievements.Update.
+        SteamAchievements steamAchievements = FindObjectOfType(typeof(SteamAchievements)) as SteamAchievements;
+
+        if (steamAchievements != null)
+        {
+            // 6 for level 1, 7 for level 2, 0 when level 3 ends the game.
+            steamAchievements.ChangeAchievementsBoolean(difficultyLevel == 3 ? 0 : difficultyLevel + 5);
+
+            if (PlayerPrefs.GetInt("HasLostLife_DifficultyLevel0" + difficultyLevel) == 0)
+            {
+                steamAchievements.ChangeAchievementsBoolean(4);
+            }
+
+            if (PlayerPrefs.GetInt("HasUsedMissile_DifficultyLevel0" + difficultyLevel) == 0)
+            {
+                steamAchievements.ChangeAchievementsBoolean(5);
+            }
+
+            // 1 to 3 once the chosen ship has won three levels.
+            if (PlayerPrefs.GetInt("TotalLevelsPlayedWithShip0" + PlayerPrefs.GetInt("ShipChoose")) >= 3)
+            {
+                steamAchievements.ChangeAchievementsBoolean(PlayerPrefs.GetInt("ShipChoose"));
+            }
+        }
+
         difficultyLevel++;
         ES2.Save<int>(difficultyLevel, "CurrentDifficultyLevel.txt");
 

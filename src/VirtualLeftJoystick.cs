@@ -6,7 +6,7 @@ public class VirtualLeftJoystick : MonoBehaviour, IDragHandler, IPointerUpHandle
 {
 	private Image backgroundImage;
 	private Image joystickImage;
-	private Vector3 inputVector;
+	protected Vector3 inputVector;
 
 	// Use this for initialization
 	void Start () 
