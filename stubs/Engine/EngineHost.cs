@@ -24,9 +24,13 @@ namespace UnityEngine
         /// <summary>Raised once a frame after the scripts' Update, coroutines and invokes, in scaled time.</summary>
         public static event Action FrameTick;
 
+        /// <summary>Raised when the host starts over, so that the library stand-ins drop their state.</summary>
+        public static event Action Resetting;
+
         /// <summary>Starts over: no objects, no scenes, time at zero, no keys held; settings are read from dataPath.</summary>
         public static void Reset(string dataPath)
         {
+            if (Resetting != null) Resetting();
             foreach (GameObject go in GameObject.all.ToList()) go.destroyed = true;
             GameObject.all.Clear();
             routines.Clear();

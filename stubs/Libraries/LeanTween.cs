@@ -1,0 +1,183 @@
+// Stand-in for LeanTween (tweening). Tweens a GameObject's scale, position, Z rotation or colour
+// alpha toward a target in scaled time, run by the engine's frame tick. Only the calls the game
+// makes: no callbacks, loops, cancelling or other eases.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public enum LeanTweenType { linear, easeOutBack, easeSpring }
+
+public class LTDescr
+{
+    internal GameObject target;
+    internal Func<Action<float>> begin;
+    internal Action<float> apply;
+    internal LeanTweenType ease;
+    internal float time, delay, elapsed;
+    internal int frame;
+    internal bool paused;
+
+    public LTDescr setEase(LeanTweenType ease) { this.ease = ease; return this; }
+
+    public LTDescr setDelay(float delay) { this.delay = delay; return this; }
+
+    // Eased progress; exactly 1 once the time is over.
+    internal float Eased(float t)
+    {
+        if (t >= 1f) return 1f;
+        float u = 1f - t;
+        if (ease == LeanTweenType.easeOutBack) return 1f - u * u * (2.7f * u - 1.7f);
+        if (ease == LeanTweenType.easeSpring) return 1f - u * u * u * (float)Math.Cos(2.5 * Math.PI * t);
+        return t;
+    }
+}
+
+public static class LeanTween
+{
+    static readonly List<LTDescr> tweens = new List<LTDescr>();
+
+    static LeanTween()
+    {
+        EngineHost.FrameTick += Tick;
+        EngineHost.Resetting += tweens.Clear;
+    }
+
+    public static LTDescr scale(GameObject go, Vector3 to, float time)
+    {
+        return Add(go, time, () =>
+        {
+            Transform t = go.transform;
+            Vector3 a = t.localScale;
+            return k => t.localScale = new Vector3(L(a.x, to.x, k), L(a.y, to.y, k), L(a.z, to.z, k));
+        });
+    }
+
+    public static LTDescr scaleY(GameObject go, float to, float time)
+    {
+        return Add(go, time, () =>
+        {
+            Transform t = go.transform;
+            float a = t.localScale.y;
+            return k => { Vector3 v = t.localScale; v.y = L(a, to, k); t.localScale = v; };
+        });
+    }
+
+    public static LTDescr move(GameObject go, Vector3 to, float time)
+    {
+        return Add(go, time, () =>
+        {
+            Transform t = go.transform;
+            Vector3 a = t.position;
+            return k => t.position = new Vector3(L(a.x, to.x, k), L(a.y, to.y, k), L(a.z, to.z, k));
+        });
+    }
+
+    public static LTDescr moveLocalX(GameObject go, float to, float time)
+    {
+        return Add(go, time, () =>
+        {
+            Transform t = go.transform;
+            float a = t.localPosition.x;
+            return k => { Vector3 v = t.localPosition; v.x = L(a, to, k); t.localPosition = v; };
+        });
+    }
+
+    public static LTDescr moveLocalY(GameObject go, float to, float time)
+    {
+        return Add(go, time, () =>
+        {
+            Transform t = go.transform;
+            float a = t.localPosition.y;
+            return k => { Vector3 v = t.localPosition; v.y = L(a, to, k); t.localPosition = v; };
+        });
+    }
+
+    public static LTDescr rotateZ(GameObject go, float to, float time)
+    {
+        return Add(go, time, () =>
+        {
+            Transform t = go.transform;
+            float a = t.localEulerAngles.z;
+            return k => { Vector3 v = t.localEulerAngles; v.z = L(a, to, k); t.localEulerAngles = v; };
+        });
+    }
+
+    // Fades the sprites, texts and images of the object and its children.
+    public static LTDescr alpha(GameObject go, float to, float time)
+    {
+        return Add(go, time, () =>
+        {
+            Action<float> s = Fade(go.GetComponentsInChildren<SpriteRenderer>(true), x => x.color, (x, c) => x.color = c, to);
+            Action<float> m = Fade(go.GetComponentsInChildren<TextMesh>(true), x => x.color, (x, c) => x.color = c, to);
+            Action<float> i = Fade(go.GetComponentsInChildren<Image>(true), x => x.color, (x, c) => x.color = c, to);
+            return k => { s(k); m(k); i(k); };
+        });
+    }
+
+    public static void pause(GameObject go)
+    {
+        foreach (LTDescr d in tweens)
+            if (d.target == go) d.paused = true;
+    }
+
+    public static void pauseAll()
+    {
+        foreach (LTDescr d in tweens) d.paused = true;
+    }
+
+    public static void resumeAll()
+    {
+        foreach (LTDescr d in tweens) d.paused = false;
+    }
+
+    static Action<float> Fade<T>(T[] items, Func<T, Color> get, Action<T, Color> set, float to) where T : Component
+    {
+        float[] from = new float[items.Length];
+        for (int n = 0; n < items.Length; n++) from[n] = get(items[n]).a;
+        return k =>
+        {
+            for (int n = 0; n < items.Length; n++)
+            {
+                if (items[n] == null) continue;
+                Color c = get(items[n]);
+                c.a = L(from[n], to, k);
+                set(items[n], c);
+            }
+        };
+    }
+
+    static float L(float a, float b, float k)
+    {
+        return k == 1f ? b : a + (b - a) * k;
+    }
+
+    static LTDescr Add(GameObject go, float time, Func<Action<float>> begin)
+    {
+        LTDescr d = new LTDescr { target = go, time = time, begin = begin, frame = Time.frameCount };
+        tweens.Add(d);
+        return d;
+    }
+
+    // A tween takes its start value in the tick its delay ends (counted from the next frame)
+    // and changes the object from the next tick on, until its time is over.
+    static void Tick()
+    {
+        float dt = Time.deltaTime;
+        foreach (LTDescr d in tweens.ToArray())
+        {
+            if (d.target == null) { tweens.Remove(d); continue; }
+            if (d.paused) continue;
+            if (d.apply == null)
+            {
+                if (d.frame != Time.frameCount) d.delay -= dt;
+                if (d.delay <= 0f) d.apply = d.begin();
+                continue;
+            }
+            d.elapsed += dt;
+            float t = d.time > 0f ? d.elapsed / d.time : 1f;
+            d.apply(d.Eased(t));
+            if (t >= 1f) tweens.Remove(d);
+        }
+    }
+}
