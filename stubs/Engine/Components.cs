@@ -44,9 +44,12 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
+        [UnityEngine.SerializeField] float level = 1;
         public bool playOnAwake;
         [System.NonSerialized] public readonly List<AudioClip> oneShots = new List<AudioClip>();
+
+        /// <summary>Kept within 0 and 1.</summary>
+        public float volume { get { return level; } set { level = Mathf.Clamp(value, 0, 1); } }
 
         public bool isPlaying { get; private set; }
         public bool isPaused { get; private set; }
