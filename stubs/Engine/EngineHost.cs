@@ -31,7 +31,7 @@ namespace UnityEngine
         public static void Reset(string dataPath)
         {
             if (Resetting != null) Resetting();
-            foreach (GameObject go in GameObject.all.ToList()) go.destroyed = true;
+            foreach (GameObject go in GameObject.all.ToList()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             GameObject.all.Clear();
             routines.Clear();
             invokes.Clear();
