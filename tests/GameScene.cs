@@ -90,6 +90,7 @@ public class GameScene
 
         explosion = Prefab("explosion");
         nukeBlast = Prefab("Wave");
+        nukeBlast.AddComponent<EdgeCollider2D>();
         nukeBlast.AddComponent<WaveBehavior>();
         GameObject bullet = Prefab("bulletsPlayer");
         bullet.AddComponent<PlayerBullet>();

@@ -103,6 +103,7 @@ namespace UnityEngine
             routines.RemoveAll(c => c.done);
             foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
             destroyQueue.Clear();
+            PlayerPrefs.Flush();
             SceneManager.Activate();
             if (pendingLoad.HasValue)
             {

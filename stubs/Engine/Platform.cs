@@ -39,14 +39,23 @@ namespace UnityEngine
         static float Axis(KeyCode a, KeyCode b) { return GetKey(a) || GetKey(b) ? 1 : 0; }
     }
 
-    /// <summary>Settings kept in a file under Application.persistentDataPath.</summary>
+    /// <summary>Settings kept in a file under Application.persistentDataPath, written at the end of a frame that changed them.</summary>
     public static class PlayerPrefs
     {
         static Dictionary<string, string> values;
+        static bool changed;
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
-        internal static void Reload() { values = null; }
+        internal static void Reload() { values = null; changed = false; }
+
+        internal static void Flush()
+        {
+            if (!changed) return;
+            changed = false;
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllLines(FilePath, values.Select(p => p.Key + "\t" + p.Value));
+        }
 
         static Dictionary<string, string> Values
         {
@@ -67,8 +76,7 @@ namespace UnityEngine
         static void Set(string key, string value)
         {
             Values[key] = value;
-            Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllLines(FilePath, values.Select(p => p.Key + "\t" + p.Value));
+            changed = true;
         }
 
         public static int GetInt(string key, int defaultValue = 0)
@@ -120,6 +128,7 @@ namespace UnityEngine
 
         internal static void Reset(string path)
         {
+            if (dataPath != null && Directory.Exists(dataPath)) PlayerPrefs.Flush();
             dataPath = path ?? Path.Combine(AppContext.BaseDirectory, "SaveData");
             PlayerPrefs.Reload();
             logCallback = null;
