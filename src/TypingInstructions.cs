@@ -104,7 +104,7 @@ public class TypingInstructions : MonoBehaviour
 	{
 		// Each pass shows up to three more prefixes and then yields a frame, so the text grows by
 		// four characters per frame. A 30-character message takes 8 frames.
-		for (int i = 0; i < message.Length; ++i)
+		for (int i = 0; i <= message.Length; ++i)
 		{
 			textComp.text = message.Substring(0, i);
 			++i;

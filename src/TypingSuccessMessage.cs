@@ -81,7 +81,7 @@ public class TypingSuccessMessage : MonoBehaviour
 	{
 		// Each loop pass adds four characters and waits one frame. For example, 30 characters take
 		// 8 frames.
-		for (int i = 0; i < message.Length; ++i)
+		for (int i = 0; i <= message.Length; ++i)
 		{
 			textComp.text = message.Substring(0, i);
 			++i;
