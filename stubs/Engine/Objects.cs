@@ -133,8 +133,10 @@ namespace UnityEngine
             c.name = name;
             foreach (RequireComponent r in type.GetCustomAttributes<RequireComponent>(true))
                 if (GetComponent(r.type) == null) AddComponent(r.type);
-            if (c is MonoBehaviour && awoken && activeInHierarchy && InScene && !EngineHost.loading)
+            if (c is MonoBehaviour && activeInHierarchy && InScene && !EngineHost.loading)
             {
+                // A script added to an active object wakes at once, as in the engine.
+                awoken = true;
                 MonoBehaviour m = (MonoBehaviour)c;
                 m.Wake();
                 if (m.enabled) m.Message("OnEnable");
