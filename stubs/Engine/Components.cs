@@ -30,6 +30,7 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
+    [RequireComponent(typeof(MeshRenderer))]
     public class TextMesh : Component
     {
         public string text = "";
