@@ -46,7 +46,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         [UnityEngine.SerializeField] float level = 1;
-        public bool playOnAwake;
         [System.NonSerialized] public readonly List<AudioClip> oneShots = new List<AudioClip>();
 
         /// <summary>Kept within 0 and 1.</summary>
@@ -56,7 +55,6 @@ namespace UnityEngine
         public bool isPaused { get; private set; }
 
         public void Play() { isPlaying = true; isPaused = false; }
-        public void Stop() { isPlaying = false; isPaused = false; }
         public void Pause() { if (isPlaying) { isPlaying = false; isPaused = true; } }
         public void UnPause() { if (isPaused) { isPlaying = true; isPaused = false; } }
         public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }

@@ -214,10 +214,10 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, object which = null)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in routines)
-                if (c.owner == owner && (which == null || c == which || c.stack.Contains(which))) c.done = true;
+                if (c.owner == owner) c.done = true;
         }
 
         static bool Due(Coroutine c, bool endOfFrame)
@@ -363,6 +363,5 @@ namespace UnityEngine
 
         public bool isDone { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public float progress { get { return isDone ? 1 : 0.9f; } }
     }
 }

@@ -174,8 +174,6 @@ namespace UnityEngine
 
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Live().Where(g => g.tag == tag).ToArray(); }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         /// <summary>Calls the named method, public or not, on each script of this object.</summary>
         public void SendMessage(string methodName, object value = null)
         {
@@ -216,8 +214,6 @@ namespace UnityEngine
                     m.Message(value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -257,16 +253,9 @@ namespace UnityEngine
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.Start(this, routine); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Find(GetType(), methodName).Invoke(this, null)); }
-        public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, routine); }
-        public void StopCoroutine(Coroutine routine) { EngineHost.StopCoroutines(this, routine); }
-        public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
 
         public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return EngineHost.invokes.Any(i => i.owner == this && i.method == methodName); }
     }
 
     /// <summary>Copies objects as Instantiate does.</summary>

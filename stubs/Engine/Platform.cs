@@ -87,7 +87,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
     }
 
     public enum SystemLanguage { English, Portuguese, ChineseSimplified, Unknown }

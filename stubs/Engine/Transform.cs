@@ -90,8 +90,6 @@ namespace UnityEngine
             position += relativeTo == Space.World ? translation : rotation * translation;
         }
 
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {
             Quaternion q = Quaternion.Euler(eulers);

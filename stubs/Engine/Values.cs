@@ -136,7 +136,6 @@ namespace UnityEngine
         public float r, g, b, a;
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1) { }
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
     }
@@ -167,9 +166,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random();
-
-        /// <summary>The host may seed it for a run that repeats.</summary>
-        public static void InitState(int seed) { rng = new System.Random(seed); }
 
         /// <summary>An int from min up to max, max left out.</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
