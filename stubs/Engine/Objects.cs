@@ -120,7 +120,7 @@ namespace UnityEngine
             {
                 RectTransform rect = new RectTransform();
                 rect.gameObject = this;
-                rect.CopyPlacement(transform);
+                rect.TakePlaceOf(transform);
                 c = components[0] = rect;
             }
             else if (type == typeof(Transform) && components.Count > 0) return transform;

@@ -20,14 +20,15 @@ namespace UnityEngine
             localPosition = from.localPosition;
             localRotation = from.localRotation;
             localScale = from.localScale;
-            if (from != this && from.parentTransform != null && parentTransform == null && from.gameObject == gameObject)
-            {
-                // The object's Transform became a RectTransform: it takes the old one's place.
-                AttachTo(from.parentTransform);
-                from.parentTransform.children.Remove(from);
-            }
-            if (from.gameObject == gameObject)
-                foreach (Transform child in from.children.ToArray()) { child.parentTransform = this; children.Add(child); }
+        }
+
+        /// <summary>The object's Transform became a RectTransform: it takes the old one's place among its siblings, and its children.</summary>
+        internal void TakePlaceOf(Transform old)
+        {
+            CopyPlacement(old);
+            parentTransform = old.parentTransform;
+            if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(old)] = this;
+            foreach (Transform child in old.children) { child.parentTransform = this; children.Add(child); }
         }
 
         internal void AttachTo(Transform parent)

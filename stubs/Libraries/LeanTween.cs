@@ -45,61 +45,54 @@ public static class LeanTween
 
     public static LTDescr scale(GameObject go, Vector3 to, float time)
     {
-        return Add(go, time, () =>
-        {
-            Transform t = go.transform;
-            Vector3 a = t.localScale;
-            return k => t.localScale = new Vector3(L(a.x, to.x, k), L(a.y, to.y, k), L(a.z, to.z, k));
-        });
+        return Whole(go, to, time, t => t.localScale, (t, v) => t.localScale = v);
     }
 
     public static LTDescr scaleY(GameObject go, float to, float time)
     {
-        return Add(go, time, () =>
-        {
-            Transform t = go.transform;
-            float a = t.localScale.y;
-            return k => { Vector3 v = t.localScale; v.y = L(a, to, k); t.localScale = v; };
-        });
+        return Part(go, to, time, t => t.localScale, (t, v) => t.localScale = v, (v, x) => { v.y = x; return v; }, v => v.y);
     }
 
     public static LTDescr move(GameObject go, Vector3 to, float time)
     {
-        return Add(go, time, () =>
-        {
-            Transform t = go.transform;
-            Vector3 a = t.position;
-            return k => t.position = new Vector3(L(a.x, to.x, k), L(a.y, to.y, k), L(a.z, to.z, k));
-        });
+        return Whole(go, to, time, t => t.position, (t, v) => t.position = v);
     }
 
     public static LTDescr moveLocalX(GameObject go, float to, float time)
     {
-        return Add(go, time, () =>
-        {
-            Transform t = go.transform;
-            float a = t.localPosition.x;
-            return k => { Vector3 v = t.localPosition; v.x = L(a, to, k); t.localPosition = v; };
-        });
+        return Part(go, to, time, t => t.localPosition, (t, v) => t.localPosition = v, (v, x) => { v.x = x; return v; }, v => v.x);
     }
 
     public static LTDescr moveLocalY(GameObject go, float to, float time)
     {
-        return Add(go, time, () =>
-        {
-            Transform t = go.transform;
-            float a = t.localPosition.y;
-            return k => { Vector3 v = t.localPosition; v.y = L(a, to, k); t.localPosition = v; };
-        });
+        return Part(go, to, time, t => t.localPosition, (t, v) => t.localPosition = v, (v, x) => { v.y = x; return v; }, v => v.y);
     }
 
     public static LTDescr rotateZ(GameObject go, float to, float time)
     {
+        return Part(go, to, time, t => t.localEulerAngles, (t, v) => t.localEulerAngles = v, (v, x) => { v.z = x; return v; }, v => v.z);
+    }
+
+    // Tweens a whole vector of the transform.
+    static LTDescr Whole(GameObject go, Vector3 to, float time, Func<Transform, Vector3> get, Action<Transform, Vector3> set)
+    {
         return Add(go, time, () =>
         {
             Transform t = go.transform;
-            float a = t.localEulerAngles.z;
-            return k => { Vector3 v = t.localEulerAngles; v.z = L(a, to, k); t.localEulerAngles = v; };
+            Vector3 a = get(t);
+            return k => set(t, new Vector3(L(a.x, to.x, k), L(a.y, to.y, k), L(a.z, to.z, k)));
+        });
+    }
+
+    // Tweens one component of a vector of the transform, leaving the others as they are.
+    static LTDescr Part(GameObject go, float to, float time, Func<Transform, Vector3> get, Action<Transform, Vector3> set,
+        Func<Vector3, float, Vector3> with, Func<Vector3, float> of)
+    {
+        return Add(go, time, () =>
+        {
+            Transform t = go.transform;
+            float a = of(get(t));
+            return k => set(t, with(get(t), L(a, to, k)));
         });
     }
 

@@ -24,7 +24,6 @@ public class UbhObjectPool : UbhSingletonMonoBehavior<UbhObjectPool>
 {
     readonly Dictionary<GameObject, GameObject> prefabOf = new Dictionary<GameObject, GameObject>();
     readonly Dictionary<GameObject, List<GameObject>> idle = new Dictionary<GameObject, List<GameObject>>();
-    readonly HashSet<GameObject> released = new HashSet<GameObject>();
 
     public GameObject GetGameObject(GameObject prefab, Vector3 position, Quaternion rotation, bool forceInstantiate = false)
     {
@@ -36,7 +35,6 @@ public class UbhObjectPool : UbhSingletonMonoBehavior<UbhObjectPool>
             {
                 GameObject old = free[free.Count - 1];
                 free.RemoveAt(free.Count - 1);
-                released.Remove(old);
                 if (old == null) continue;
                 old.transform.position = position;
                 old.transform.rotation = rotation;
@@ -62,10 +60,10 @@ public class UbhObjectPool : UbhSingletonMonoBehavior<UbhObjectPool>
         }
         go.SetActive(false);
         GameObject prefab;
-        if (!prefabOf.TryGetValue(go, out prefab) || !released.Add(go)) return;
+        if (!prefabOf.TryGetValue(go, out prefab)) return;
         List<GameObject> free;
         if (!idle.TryGetValue(prefab, out free)) idle[prefab] = free = new List<GameObject>();
-        free.Add(go);
+        if (!free.Contains(go)) free.Add(go);
     }
 }
 
