@@ -58,13 +58,6 @@ public class GameScene
         return go;
     }
 
-    static TextMesh Text(string name)
-    {
-        TextMesh t = new GameObject(name).AddComponent<TextMesh>();
-        t.gameObject.AddComponent<MeshRenderer>();
-        return t;
-    }
-
     static T Stick<T>(string name) where T : Component
     {
         GameObject go = new GameObject(name);
@@ -128,10 +121,10 @@ public class GameScene
             hitBox.AddComponent<PlayerHit>().explosion = explosion;
         }
 
-        TextMesh stageText = Text("Stage Text");
+        TextMesh stageText = Harness.Text("Stage Text");
         points = new GameObject("Points").AddComponent<PointsController>();
-        points.pointsText = Text("Points Text");
-        points.bestPointsText = Text("Best Points Text");
+        points.pointsText = Harness.Text("Points Text");
+        points.bestPointsText = Harness.Text("Best Points Text");
         points.currentStageText = stageText;
         points.StageText = stageText.gameObject;
         points.background = new GameObject("Stage Background");
@@ -141,7 +134,7 @@ public class GameScene
         points.font02 = new Font { material = new Material() };
 
         life = new GameObject("Lives").AddComponent<LifeController>();
-        life.lifeText = Text("Life Text");
+        life.lifeText = Harness.Text("Life Text");
         life.shipLife = new GameObject("Ship Life");
         life.textLife = life.lifeText.gameObject;
         life.Abort = new GameObject("Abort");
@@ -171,14 +164,14 @@ public class GameScene
         stage.warningBlinkingObjects = Hidden("Warning Lights");
         stage.firstRound = firstRound = Hidden("First Round");
         stage.background = background = Hidden("Win Background");
-        stage.stageGO = Text("Stage").gameObject;
+        stage.stageGO = Harness.Text("Stage").gameObject;
         stage.rightJoystick = rightStick.gameObject;
         stage.leftJoystick = leftStick.gameObject;
         stage.joystickButtons = Hidden("Joystick Buttons");
         stage.endlessModeIntervalBetweenEnemySpawn = 1;
 
         NukeController nukes = new GameObject("Nuke HUD").AddComponent<NukeController>();
-        nukes.nukeText = nukeText = Text("Nuke Text");
+        nukes.nukeText = nukeText = Harness.Text("Nuke Text");
         nukes.nukeIcon = new GameObject("Nuke Icon");
     }
 

@@ -33,7 +33,7 @@ public abstract class Harness : IDisposable
         return go;
     }
 
-    protected static TextMesh Text(string name, string text = "")
+    internal static TextMesh Text(string name, string text = "")
     {
         TextMesh t = new GameObject(name).AddComponent<TextMesh>();
         t.text = text;

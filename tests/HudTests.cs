@@ -65,7 +65,6 @@ public class HudTests : Harness
             hit = Obj("hit", false);
             messages = Make<MessageController>("messages", m => m.youveBeenHit = hit);
             lost = Text("lost").gameObject;
-            lost.AddComponent<MeshRenderer>();
             lost.SetActive(false);
             ok = Obj("ok", false);
             connection = Make<LostConnection>("connection", c => { c.text = lost; c.okText = ok; });

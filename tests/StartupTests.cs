@@ -85,7 +85,7 @@ public class StartupTests : Harness
             t.typeSound2 = new AudioClip();
         });
         Font[] fonts = { new Font { material = new Material() }, new Font { material = new Material() } };
-        PreCacheFonts cache = Make<PreCacheFonts>("cache", c => { c.gameObject.AddComponent<TextMesh>(); c.gameObject.AddComponent<MeshRenderer>(); c.fonts = fonts; });
+        PreCacheFonts cache = Make<PreCacheFonts>("cache", c => { c.gameObject.AddComponent<TextMesh>(); c.fonts = fonts; });
 
         EngineHost.Run(3);
         Assert.Equal("LOA", loading.text);

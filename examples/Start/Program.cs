@@ -31,12 +31,12 @@ static class Program
 
         Console.WriteLine(firstRun ? "First run: the start-up seeds the saves." : "Saves found in " + saves + ": they are kept.");
         EngineHost.LoadScene("splash");
-        string shown = "";
+        string shown = null;
         EngineHost.RunUntil(() =>
         {
-            string state = "t=" + Time.time.ToString("F1") + "s scene=" + SceneManager.GetActiveScene().name;
-            if (state.Split(' ')[1] != shown) { Console.WriteLine(state); shown = state.Split(' ')[1]; }
-            return SceneManager.GetActiveScene().name == "menu";
+            string scene = SceneManager.GetActiveScene().name;
+            if (scene != shown) Console.WriteLine("t=" + Time.time.ToString("F1") + "s scene=" + (shown = scene));
+            return scene == "menu";
         }, 20);
 
         Console.WriteLine("Active scene: " + SceneManager.GetActiveScene().name + " after " + Time.time.ToString("F2") + " s");
