@@ -9,11 +9,17 @@ public class ShipShot : MonoBehaviour {
 
     private PointsController pointsController;
 
-	void Start () 
+	void OnEnable () 
 	{
 		StartCoroutine (ShootControl());
         // Assigned before Shoot first runs, because the coroutine waits 0.5 s first.
         pointsController = GameObject.FindObjectOfType(typeof(PointsController)) as PointsController;
+    }
+
+    // Switching the gun off stops its fire loop; switching it on starts it again.
+    void OnDisable ()
+    {
+        CancelInvoke ();
     }
 
     void Shoot()
@@ -32,7 +38,7 @@ public class ShipShot : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (0.5f);
 
-		// The first shot comes 0.5 + _instSpeed seconds after Start, then one every _instSpeed.
+		// The first shot comes 0.5 + _instSpeed seconds after the gun is switched on, then one every _instSpeed.
 		// Each shot scores points.
 		InvokeRepeating ("Shoot", _instSpeed, _instSpeed);
 	}

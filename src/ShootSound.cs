@@ -10,6 +10,12 @@ public class ShootSound : MonoBehaviour
 		InvokeRepeating ("CallShooting", delay, delay);
 	}
 
+	// Switched off, it stops, so switching it on again starts a single loop.
+	void OnDisable()
+	{
+		CancelInvoke ();
+	}
+
 	void CallShooting()
 	{
 		Sounds.PlaySound (SoundsGame.shoot);

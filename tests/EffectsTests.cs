@@ -17,7 +17,7 @@ public class EffectsTests : Harness
         Input.Press(KeyCode.D);
         ScreenShake cam = null;
         Sounds sounds = null;
-        GameObject bullet = null, enemyBullet = null, outBullet = null, explosion = null, x = null, stars = null, formation = null, boss = null, banner = null;
+        GameObject bullet = null, enemyBullet = null, outBullet = null, explosion = null, x = null, stars = null, formation = null, boss = null, banner = null, disabler = null, shootSound = null;
         BossWaveController wave = null;
         SpriteRenderer shield = null;
         ObjectScreenShake shaker = null;
@@ -37,14 +37,14 @@ public class EffectsTests : Harness
             stars = Obj("stars");
             Make<StarsController>("Stars", s => { s.star = EngineHost.Template("star"); s._starHandler = stars.transform; s.starAmount = 4; });
             glitch = Obj("cam_pro").AddComponent<GlitchEffect>();
-            Make<DisableGE>("DisableGE", d => d.cam_pro = glitch.gameObject);
+            disabler = Make<DisableGE>("DisableGE", d => d.cam_pro = glitch.gameObject).gameObject;
             rotor = Make<RotateOverTime>("rotor").transform;
             planet = Make<planetDefenseManager>("planet").transform;
             radar = Make<RadarMovement>("radar", r => r.speed = 90).transform;
             formation = Make<FormationMovement>("formation").gameObject;
             boss = Make<BossSpawnBehavior>("boss").gameObject;
             wave = Make<BossWaveController>("wave", w => { w.enemies = new[] { EngineHost.Template("e1"), EngineHost.Template("e2") }; w.enemyPositions = new[] { new Vector2(0.5f, 0.5f), new Vector2(1, 1) }; });
-            Make<ShootSound>("gun", g => g.delay = 0.5f);
+            shootSound = Make<ShootSound>("gun", g => g.delay = 0.5f).gameObject;
             shaker = Make<ObjectScreenShake>("hud");
             pem = Make<AnimatedPEM>("pem", a => a.gameObject.AddComponent<SpriteRenderer>()).transform;
             bubble = Make<AnimatedShield>("bubble", a => a.gameObject.AddComponent<SpriteRenderer>()).transform;
@@ -74,8 +74,11 @@ public class EffectsTests : Harness
         EngineHost.Step();
         Assert.NotEqual(Vector3.zero, cam.transform.position);
         Assert.True(banner.activeSelf);
+        disabler.SetActive(false);
 
         At(0.6f);
+        shootSound.SetActive(false);
+        shootSound.SetActive(true);
         Assert.Equal(Vector3.zero, cam.transform.position);
         Assert.False(banner.activeSelf);
         Assert.True(power.hasFinished);

@@ -1,3 +1,4 @@
+using System.Linq;
 using InControl;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -84,6 +85,35 @@ public class PlayerTests : Harness
         EngineHost.Run(0.41f);
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("Bullet").Length);
         Assert.False(guns.guns[1].activeSelf || guns.guns[2].activeSelf);
+
+        // After a set change only the new set's gun, one unit to the right, fires.
+        guns.guns[1].transform.localPosition = Vector3.right;
+        guns.AddPoints(20);
+        EngineHost.Run(1.4f);
+        Assert.Equal(3, Bullets(guns.guns[0]));
+        Assert.Equal(4, Bullets(guns.guns[1]));
+    }
+
+    static int Bullets(GameObject gun) { return GameObject.FindGameObjectsWithTag("Bullet").Count(b => b.transform.position == gun.transform.position); }
+
+    [Fact]
+    public void WithAutoAttackOffTheGunFiresOnlyWhileTheRightStickIsHeld()
+    {
+        GameScene g = GameScene.Load(2);
+        PlayerPrefs.SetInt("PlayerPrefs_AutoAttack", 0);
+        Assert.True(EngineHost.RunUntil(() => GameScene.Ship() != null, 5));
+        GameObject gun = GameScene.Ship().GetComponent<PLAYER_ShipGunControl>().guns[0];
+        gun.GetComponent<ShipShot>()._shootStyles[0].tag = "Bullet";
+        Push(g.rightStick, 100);
+        EngineHost.Run(0.2f);
+        g.rightStick.OnPointerUp(null);
+        EngineHost.Run(0.2f);
+        Push(g.rightStick, 100);
+        EngineHost.Run(2f);
+        Assert.Equal(7, Bullets(gun));
+        g.rightStick.OnPointerUp(null);
+        EngineHost.Run(1f);
+        Assert.Equal(7, Bullets(gun));
     }
 
     [Theory]

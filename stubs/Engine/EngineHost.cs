@@ -89,7 +89,7 @@ namespace UnityEngine
                 if (!invokes.Contains(i) || Time.time < i.at) continue;
                 if (!i.owner) { invokes.Remove(i); continue; }
                 if (i.repeat < 0) invokes.Remove(i); else i.at += Math.Max(i.repeat, 1e-4f);
-                if (i.owner.gameObject.activeInHierarchy) i.owner.Message(i.method);
+                i.owner.Message(i.method);
             }
 
             foreach (Coroutine c in routines.ToList()) if (!c.done && Due(c, false)) Advance(c);

@@ -256,6 +256,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
     }
 
     /// <summary>Copies objects as Instantiate does.</summary>
