@@ -20,9 +20,7 @@ public class NukeTimeLeft : MonoBehaviour {
         time -= Time.deltaTime;
         if (time > 0)
         {
-            // Rounding writes back into time, so the stored value itself keeps only two decimals.
-            time = (float)Math.Round(time, 2);
-            textToAdd.text = time.ToString();
+            textToAdd.text = ((float)Math.Round(time, 2)).ToString();
         }
         else
         {

@@ -19,7 +19,7 @@ public class PointsController : MonoBehaviour {
 
     private int points;
     private int bestPoints;
-    private int bestPointsEndlessMode;
+    private string bestPointsFile;
     private int currentStage;
     private int currentSubStage;
     private int currentDifficultyLevel;
@@ -60,8 +60,10 @@ public class PointsController : MonoBehaviour {
         bestPointsText.transform.position = bestPointsPos;
 
         points = 0;
-        bestPoints = ES2.Load<int>("BestPoints.txt");
-        bestPointsEndlessMode = ES2.Load<int>("BestPointsEndlessMode.txt");
+        // Each mode keeps its own best: BestPoints.txt in the campaign, BestPointsEndlessMode.txt in
+        // endless mode.
+        bestPointsFile = PlayerPrefs.GetInt("EndlessMode") == 1 ? "BestPointsEndlessMode.txt" : "BestPoints.txt";
+        bestPoints = ES2.Load<int>(bestPointsFile);
         currentDifficultyLevel = ES2.Load<int>("CurrentDifficultyLevel.txt");
         endlessMode = PlayerPrefs.GetInt("EndlessMode");
 
@@ -89,12 +91,11 @@ public class PointsController : MonoBehaviour {
         // The running score is mirrored to PlayerPrefs on every change.
         PlayerPrefs.SetInt("PointsPrefs", points);
 
-        // Both modes compare against the endless-mode best. It is saved on every tick that beats
-        // it, not at game over.
-        if(points > bestPointsEndlessMode)
+        // The mode's best is saved on every tick that beats it, not at game over.
+        if(points > bestPoints)
         {
-            bestPointsEndlessMode = points;
-            ES2.Save<int>(bestPointsEndlessMode, "BestPointsEndlessMode.txt");
+            bestPoints = points;
+            ES2.Save<int>(bestPoints, bestPointsFile);
         }
     }
 
@@ -104,10 +105,10 @@ public class PointsController : MonoBehaviour {
 
         PlayerPrefs.SetInt("PointsPrefs", points);
 
-        if(points > bestPointsEndlessMode)
+        if(points > bestPoints)
         {
-            bestPointsEndlessMode = points;
-            ES2.Save<int>(bestPointsEndlessMode, "BestPointsEndlessMode.txt");
+            bestPoints = points;
+            ES2.Save<int>(bestPoints, bestPointsFile);
         }
     }
 
@@ -122,7 +123,7 @@ public class PointsController : MonoBehaviour {
 
         // The "0" is a fixed prefix, not padding: 1200 shows as "01200/".
         pointsText.text = "0" + points.ToString() + "/";
-        bestPointsText.text = "0" + bestPointsEndlessMode.ToString();
+        bestPointsText.text = "0" + bestPoints.ToString();
     }
 
     /// <summary>

@@ -8,6 +8,15 @@ public class ShareGameover : MonoBehaviour {
 
     public TextMesh text;
 
+    // The SDK refuses every call until it is initialised.
+    void Awake ()
+    {
+        if (!FB.IsInitialized)
+        {
+            FB.Init ();
+        }
+    }
+
     void OnMouseDown ()
     {
         Share ();

@@ -96,8 +96,13 @@ public class StageManager : MonoBehaviour {
         // Number of nukes at the beginning of the game.
         nukes = 3;
 
-        // It loads the difficulty level.
+        // It loads the difficulty level. Above 3 the game was won, and the next game starts over as
+        // a new game (0).
         currentDifficultyLevel = ES2.Load<int>("CurrentDifficultyLevel.txt");
+        if (currentDifficultyLevel > 3)
+        {
+            currentDifficultyLevel = 0;
+        }
 
         // Every game starts at the first stage and sub stage.
         currentStage = 1;
@@ -108,7 +113,7 @@ public class StageManager : MonoBehaviour {
         PlayerPrefs.SetInt("CurrentStage", currentStage);
         PlayerPrefs.SetInt("CurrentSubStage", currentSubStage);
 
-        // Difficulty 0 and 1 share the level 01 flags, and 3 and 4 share the level 03 flags.
+        // Difficulty 0 and 1 share the level 01 flags.
         if (currentDifficultyLevel == 0 || currentDifficultyLevel == 1)
         {
             PlayerPrefs.SetInt("HasLostLife_DifficultyLevel01", 0);
@@ -119,7 +124,7 @@ public class StageManager : MonoBehaviour {
             PlayerPrefs.SetInt("HasLostLife_DifficultyLevel02", 0);
             PlayerPrefs.SetInt("HasUsedMissile_DifficultyLevel02", 0);
         }
-        if (currentDifficultyLevel == 3 || currentDifficultyLevel == 4)
+        if (currentDifficultyLevel == 3)
         {
             PlayerPrefs.SetInt("HasLostLife_DifficultyLevel03", 0);
             PlayerPrefs.SetInt("HasUsedMissile_DifficultyLevel03", 0);
@@ -132,9 +137,9 @@ public class StageManager : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("EndlessMode") == 0)
         {
-            // A saved 0 means no difficulty was stored yet, so 1 is written. The
-            // currentDifficultyLevel field keeps the 0 read above.
-            if (ES2.Load<int>("CurrentDifficultyLevel.txt") == 0)
+            // 0 means no difficulty was stored yet or the game was won, so 1 is written. The
+            // currentDifficultyLevel field keeps the 0 set above.
+            if (currentDifficultyLevel == 0)
             {
                 //If no difficulty level was saved yet, it starts at the first one.
                 ES2.Save<int>(1, "CurrentDifficultyLevel.txt");
@@ -738,7 +743,7 @@ public class StageManager : MonoBehaviour {
             activeEnemies = 1 + currentSubStage;
             // Stage pacing shortens as difficulty and stage rise. With difficulty 2 at stage 3
             // this gives 1.5 - (0.2 + 0.3) = 1.0 seconds; at difficulty 3, stage 3 it is 0.9. When
-            // no difficulty had been saved yet, the field is still 0 here, so stage 1 gives 1.4.
+            // a new game started, the field is still 0 here, so stage 1 gives 1.4.
             stageTime = 1.5f - ((currentDifficultyLevel * 0.1f) + (currentStage * 0.1f));
             Debug.Log("Stage time equals = " + stageTime);
             waveController.SetMaxEnemies(activeEnemies);

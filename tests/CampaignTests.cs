@@ -36,9 +36,10 @@ public class CampaignTests : Harness
     [Fact]
     public void CampaignWaveEnemiesComeOneAtATimeAndAClearedWaveLoadsTheNextSubStage()
     {
-        GameScene g = GameScene.Load(1);
+        GameScene g = GameScene.Load(4);
         PlayerPrefs.SetInt("PlayerPrefs_AutoAttack", 0);
         Assert.True(g.firstRound.activeSelf);
+        Assert.Equal(1, ES2.Load<int>("CurrentDifficultyLevel.txt"));
         Assert.True(EngineHost.RunUntil(() => Last(g, "Enemies") != null, 4, F));
         WaveController wave = Last(g, "Enemies").GetComponent<WaveController>();
         Assert.Equal("Enemies 0(Clone)", wave.name);
@@ -60,6 +61,10 @@ public class CampaignTests : Harness
         int shown = PlayerPrefs.GetInt("PointsPrefs");
         EngineHost.Step(F);
         Assert.Equal("0" + shown + "/", g.points.pointsText.text);
+        Assert.Equal("0" + shown, g.points.bestPointsText.text);
+        Assert.Equal(PlayerPrefs.GetInt("PointsPrefs"), ES2.Load<int>("BestPoints.txt"));
+        Assert.Equal(0, ES2.Load<int>("BestPointsEndlessMode.txt"));
+        Assert.Equal(1.4f, GameScene.Field<float>(g.stage, "stageTime"), 3);
     }
 
     [Theory]

@@ -61,6 +61,8 @@ public class EndlessTests : Harness
         Assert.Equal(points + 200, Points());
         EngineHost.Run(1, F);
         Assert.True(Points() > points + 200);
+        Assert.Equal(Points(), ES2.Load<int>("BestPointsEndlessMode.txt"));
+        Assert.Equal(0, ES2.Load<int>("BestPoints.txt"));
     }
 
     [Fact]

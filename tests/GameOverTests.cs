@@ -67,6 +67,7 @@ public class GameOverTests : Harness
         rate.SendMessage("OnMouseDown");
         EngineHost.Step();
         Assert.Contains("Usuário cancelou a operação.", logs);
+        Assert.Equal(new System.Uri("https://play.google.com/store/apps/details?id=com.torrotec.radarwarfare"), Facebook.Unity.FB.LastLink);
         Assert.Equal(1, PlayGamesPlatform.Instance.LeaderboardUIShown);
         Assert.Equal(1, PlayGamesPlatform.Instance.AchievementsUIShown);
         Assert.Equal("market://details?id=com.torrotec.radarwarfare", Application.openedURLs.Last());

@@ -91,8 +91,7 @@ public class HudTests : Harness
         Assert.True(lost.activeSelf);
 
         At(0.3f);
-        Assert.NotEqual("", nuke.text);
-        Assert.True(float.Parse(nuke.text) < 0.3f);
+        Assert.Equal("0.2", nuke.text);
         Assert.Equal(new Vector3(2, 2, 1), label.transform.localScale);
         Assert.Equal(new Vector3(4, 4, 4), grower.transform.localScale);
         Assert.Equal(6f, marker.transform.localPosition.x, 4);
