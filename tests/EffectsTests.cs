@@ -26,7 +26,7 @@ public class EffectsTests : Harness
         Transform rotor = null, planet = null, radar = null, pem = null, bubble = null;
         EngineHost.RegisterScene("game", 2, () =>
         {
-            cam = Make<ScreenShake>("Camera", s => { s.tag = "MainCamera"; s.gameObject.AddComponent<Camera>(); });
+            cam = Make<ScreenShake>("Camera", s => { s.tag = "MainCamera"; s.gameObject.AddComponent<Camera>(); s.transform.position = new Vector3(0, 0, -10); });
             sounds = Make<Sounds>("Sounds", s => { s.gameObject.AddComponent<AudioSource>(); s.shoot = new AudioClip(); s.sonar = new AudioClip(); });
             bullet = Make<PlayerBullet>("bullet", b => b.transform.position = new Vector3(20, 0, 0)).gameObject;
             outBullet = Make<DestroyBullet>("enemy bullet", b => b.transform.position = new Vector3(0, -10, 0)).gameObject;
@@ -59,7 +59,7 @@ public class EffectsTests : Harness
         Assert.False(outBullet.activeSelf);
         Assert.Equal(4, stars.transform.childCount);
         Assert.Single(wave.enemyCloneList);
-        Assert.Equal(new Vector3(0, 0, 60), wave.enemyCloneList[0].transform.position);
+        Assert.Equal(new Vector3(0, 0, 50), wave.enemyCloneList[0].transform.position);
         Assert.Contains(sounds.sonar, sounds.GetComponent<AudioSource>().oneShots);
         enemyBullet.SendMessage("OnTriggerEnter2D", Obj("BulletCleaner").AddComponent<BoxCollider2D>());
         Assert.False(enemyBullet.activeSelf);
@@ -72,11 +72,11 @@ public class EffectsTests : Harness
         power.Fade_Player02();
         EngineHost.Step();
         EngineHost.Step();
-        Assert.NotEqual(Vector3.zero, cam.transform.position);
+        Assert.NotEqual(new Vector3(0, 0, -10), cam.transform.position);
         Assert.True(banner.activeSelf);
 
         At(0.6f);
-        Assert.Equal(Vector3.zero, cam.transform.position);
+        Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
         Assert.False(banner.activeSelf);
         Assert.True(power.hasFinished);
         Assert.True(explosion == null);

@@ -67,10 +67,18 @@ public class GameOverTests : Harness
         rate.SendMessage("OnMouseDown");
         EngineHost.Step();
         Assert.Contains("Usuário cancelou a operação.", logs);
-        Assert.Equal(1, PlayGamesPlatform.Instance.LeaderboardUIShown);
-        Assert.Equal(1, PlayGamesPlatform.Instance.AchievementsUIShown);
+        Assert.Equal(0, PlayGamesPlatform.Instance.LeaderboardUIShown);
+        Assert.Equal(0, PlayGamesPlatform.Instance.AchievementsUIShown);
         Assert.Equal("market://details?id=com.torrotec.radarwarfare", Application.openedURLs.Last());
         Assert.Equal(new[] { "LEADERBOARDS_ACHIEVEMENT" }, SteamUserStats.Achievements);
+
+        PlayGamesPlatform.SignInAnswer = true;
+        Make<GooglePlayServices>("Services");
+        EngineHost.Step();
+        boards.SendMessage("OnMouseDown");
+        achievements.SendMessage("OnMouseDown");
+        Assert.Equal(1, PlayGamesPlatform.Instance.LeaderboardUIShown);
+        Assert.Equal(1, PlayGamesPlatform.Instance.AchievementsUIShown);
     }
 
     [Theory]

@@ -23,7 +23,7 @@ public class HudTests : Harness
         PlayerPrefs.SetInt("PlayerPrefs_Music", 1);
         TextMesh nuke = null, stage = null, code = null, name = null;
         GameObject expander = null, label = null, grower = null, point = null, warning = null, tv = null, instructions = null, show = null, triangle = null, marker = null;
-        GameObject stage01 = null, stage02 = null, joy1 = null, joy2 = null, buttons = null, hit = null, lost = null, ok = null;
+        GameObject stage01 = null, stage02 = null, joy1 = null, joy2 = null, buttons = null, hit = null, lost = null, ok = null, hand = null;
         MessageController messages = null;
         LostConnection connection = null;
         AudioSource music = null;
@@ -60,6 +60,9 @@ public class HudTests : Harness
             joy1 = Obj("joy1");
             joy2 = Obj("joy2");
             Make<StageTwoAnimation>("stageTwo", a => { a.joystick01 = joy1; a.joystick02 = joy2; });
+            hand = Obj("hand");
+            hand.transform.position = new Vector3(1, -1, 0);
+            Make<StageOneAnimation>("stageOne", a => a.hand = hand);
             buttons = Obj("buttons", false);
             Make<ButtonsShowController>("show", b => b.joystickcontrollers = buttons);
             hit = Obj("hit", false);
@@ -118,6 +121,8 @@ public class HudTests : Harness
         Assert.InRange(music.volume, loud - 0.012f * 19, loud - 0.012f * 16);
         At(2f);
         Assert.Equal(0.3f, warning.transform.localScale.x, 1);
+        At(7f);
+        Near(new Vector3(1, -1, 0), hand.transform);
     }
 
     [Fact]

@@ -145,7 +145,7 @@ public class MenuTests : MenuScene
     [Fact]
     public void SettingsToggleAutoAttackAndMusicThenExit()
     {
-        PlayerPrefs.SetInt("PlayerPrefs_Music", 1);
+        PlayerPrefs.SetInt("PlayerPrefs_Music", 0);
         AutoAttackOnOff attack = null;
         MusicOnOffButton tune = null;
         ExitButton exit = null;
@@ -158,11 +158,13 @@ public class MenuTests : MenuScene
             exit = Make<ExitButton>("Exit", a => { a.Radar = dial; a.triangle = tri; }, b.transform);
             music.gameObject.AddComponent<MusicActive>();
         });
-        Assert.True(music.isPlaying);
+        Assert.False(music.isPlaying);
         Push(x);
         AssertShown(mt.settings);
         Key(KeyCode.Return);
         Click(tune.gameObject);
+        Click(tune.gameObject);
+        Assert.True(music.isPlaying);
         Click(tune.gameObject);
         Click(exit.gameObject);
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerPrefs_AutoAttack"));
@@ -173,14 +175,6 @@ public class MenuTests : MenuScene
         AssertShown(mt.settings);
         Click(exit.gameObject);
         AssertShown(mt.mainMenu);
-    }
-
-    [Fact]
-    public void MusicStaysSilentWithMusicOff()
-    {
-        PlayerPrefs.SetInt("PlayerPrefs_Music", 0);
-        Menu(0);
-        Assert.False(music.isPlaying);
     }
 
     [Theory]

@@ -34,21 +34,22 @@ public class PauseTests : Harness
         GameScene g = Ready();
         AudioSource music = g.music.GetComponent<AudioSource>();
         GameObject tweened = new GameObject("Tweened");
-        LeanTween.moveLocalX(tweened, 5, 0.00005f);
+        LeanTween.moveLocalX(tweened, 5, 0.5f);
         Toggle(g, 0);
+        float x = tweened.transform.localPosition.x;
         Assert.True(g.pauseMenu.activeSelf);
         Assert.Equal(0.0001f, Time.timeScale);
         Assert.True(music.isPaused);
         Assert.False(g.rightStick.gameObject.activeSelf);
         Assert.False(GameScene.Ship().GetComponent<PlayerNukeController>().enabled);
         Settle(g);
-        Assert.Equal(0, tweened.transform.localPosition.x);
+        Assert.Equal(x, tweened.transform.localPosition.x);
         Toggle(g, 0);
         Assert.False(g.pauseMenu.activeSelf);
         Assert.Equal(1, Time.timeScale);
         Assert.True(music.isPlaying);
         Assert.True(GameScene.Ship().GetComponent<PlayerNukeController>().enabled);
-        EngineHost.Run(0.1f);
+        EngineHost.Run(0.5f);
         Assert.Equal(5, tweened.transform.localPosition.x);
     }
 

@@ -41,10 +41,12 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    /// <summary>Keeps what would be heard: the clip playing, its volume, and every one-shot played.</summary>
+    /// <summary>Keeps what would be heard: the clip playing, its volume, and every one-shot played. It plays when its
+    /// object wakes unless playOnAwake is false.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
+        public bool playOnAwake = true;
         [UnityEngine.SerializeField] float level = 1;
         [System.NonSerialized] public readonly List<AudioClip> oneShots = new List<AudioClip>();
 

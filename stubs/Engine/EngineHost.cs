@@ -21,7 +21,7 @@ namespace UnityEngine
         internal static Scene activeScene = new Scene("", -1);
         static float fixedClock;
 
-        /// <summary>Raised once a frame after the scripts' Update, coroutines and invokes, in scaled time.</summary>
+        /// <summary>Raised once a frame right after the scripts' Update, before coroutines resume, in scaled time.</summary>
         public static event Action FrameTick;
 
         /// <summary>Raised when the host starts over, so that the library stand-ins drop their state.</summary>
@@ -83,6 +83,7 @@ namespace UnityEngine
             }
 
             foreach (MonoBehaviour m in Scripts(true)) if (Runs(m)) m.Message("Update");
+            if (FrameTick != null) FrameTick();
 
             foreach (Invocation i in invokes.ToList())
             {
@@ -94,7 +95,6 @@ namespace UnityEngine
 
             foreach (Coroutine c in routines.ToList()) if (!c.done && Due(c, false)) Advance(c);
             foreach (MonoBehaviour m in Scripts(true)) if (Runs(m)) m.Message("LateUpdate");
-            if (FrameTick != null) FrameTick();
 
             GUILayout.labels.Clear();
             foreach (MonoBehaviour m in Scripts(true)) if (Runs(m)) m.Message("OnGUI");

@@ -97,6 +97,7 @@ namespace UnityEngine
                 if (!awoken)
                 {
                     awoken = true;
+                    foreach (AudioSource a in components.OfType<AudioSource>()) if (a.playOnAwake) a.Play();
                     foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToList()) m.Wake();
                 }
                 foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToList()) if (m.enabled && !m.destroyed) m.Message("OnEnable");

@@ -1,6 +1,6 @@
 // Stand-in for Google Play Games. Activate makes it the active social platform. Sign-in answers
-// with SignInAnswer (false unless the host sets it); reported progress and the UIs asked for are
-// recorded for a caller to read. No servers and no UI is drawn.
+// with SignInAnswer (false unless the host sets it); reported progress, and the UIs asked for while
+// a user is signed in, are recorded for a caller to read. No servers and no UI is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -36,9 +36,9 @@ namespace GooglePlayGames
             if (callback != null) callback(user.authenticated);
         }
 
-        public void ShowAchievementsUI() { AchievementsUIShown++; }
+        public void ShowAchievementsUI() { if (user.authenticated) AchievementsUIShown++; }
 
-        public void ShowLeaderboardUI() { LeaderboardUIShown++; }
+        public void ShowLeaderboardUI() { if (user.authenticated) LeaderboardUIShown++; }
 
         class User : ILocalUser
         {

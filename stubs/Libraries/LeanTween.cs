@@ -58,6 +58,12 @@ public static class LeanTween
         return Whole(go, to, time, t => t.position, (t, v) => t.position = v);
     }
 
+    // A 2D target keeps the object's z.
+    public static LTDescr move(GameObject go, Vector2 to, float time)
+    {
+        return move(go, new Vector3(to.x, to.y, go.transform.position.z), time);
+    }
+
     public static LTDescr moveLocalX(GameObject go, float to, float time)
     {
         return Part(go, to, time, t => t.localPosition, (t, v) => t.localPosition = v, (v, x) => { v.x = x; return v; }, v => v.x);
@@ -152,21 +158,17 @@ public static class LeanTween
         return d;
     }
 
-    // A tween takes its start value in the tick its delay ends (counted from the next frame)
-    // and changes the object from the next tick on, until its time is over.
+    // From the next frame on a tween counts down its delay; in the first tick after, it takes its
+    // start value and changes the object, each tick until its time is over.
     static void Tick()
     {
         float dt = Time.deltaTime;
         foreach (LTDescr d in tweens.ToArray())
         {
             if (d.target == null) { tweens.Remove(d); continue; }
-            if (d.paused) continue;
-            if (d.apply == null)
-            {
-                if (d.frame != Time.frameCount) d.delay -= dt;
-                if (d.delay <= 0f) d.apply = d.begin();
-                continue;
-            }
+            if (d.paused || d.frame == Time.frameCount) continue;
+            if (d.delay > 0f) { d.delay -= dt; continue; }
+            if (d.apply == null) d.apply = d.begin();
             d.elapsed += dt;
             float t = d.time > 0f ? d.elapsed / d.time : 1f;
             d.apply(d.Eased(t));
