@@ -60,12 +60,12 @@ public class PointsController : MonoBehaviour {
         bestPointsText.transform.position = bestPointsPos;
 
         points = 0;
-        // Each mode keeps its own best: BestPoints.txt in the campaign, BestPointsEndlessMode.txt in
-        // endless mode.
-        bestPointsFile = PlayerPrefs.GetInt("EndlessMode") == 1 ? "BestPointsEndlessMode.txt" : "BestPoints.txt";
-        bestPoints = ES2.Load<int>(bestPointsFile);
         currentDifficultyLevel = ES2.Load<int>("CurrentDifficultyLevel.txt");
         endlessMode = PlayerPrefs.GetInt("EndlessMode");
+        // Each mode keeps its own best: BestPoints.txt in the campaign, BestPointsEndlessMode.txt in
+        // endless mode.
+        bestPointsFile = endlessMode == 1 ? "BestPointsEndlessMode.txt" : "BestPoints.txt";
+        bestPoints = ES2.Load<int>(bestPointsFile);
 
 		// The first tick comes after 1 s, then one every 0.2 s. At 100 points per tick that is 500
 		// points per second.

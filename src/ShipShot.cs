@@ -38,8 +38,8 @@ public class ShipShot : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (0.5f);
 
-		// The first shot comes 0.5 + _instSpeed seconds after the gun is switched on, then one every _instSpeed.
-		// Each shot scores points.
+		// The first shot comes 0.5 + _instSpeed seconds after the gun is switched on, then one every
+		// _instSpeed. Each shot scores points.
 		InvokeRepeating ("Shoot", _instSpeed, _instSpeed);
 	}
 }
