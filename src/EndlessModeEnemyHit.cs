@@ -59,9 +59,9 @@ public class EndlessModeEnemyHit : MonoBehaviour
             life -= bulletHit;
         }
 
-        if (coll.name.Contains("Wave"))
+        if (coll.name.Contains("Wave") && !isReady)
         {
-            // Wave hits skip the isReady check and may start this coroutine more than once.
+            isReady = true;
             StartCoroutine(ExplosionDeath());
         }
     }

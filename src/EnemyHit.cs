@@ -72,15 +72,17 @@ public class EnemyHit : MonoBehaviour {
             life -= bulletHit;
         }
         
-        // Dash and Wave hits kill at once and bypass isReady.
-        if (coll.name.Contains("Dash"))
+        // Dash and Wave hits kill at once, unless a death is already running.
+        if (coll.name.Contains("Dash") && !isReady)
         {
+            isReady = true;
             StartCoroutine(ExplosionDeath());
         }
         
 
-        if (coll.name.Contains("Wave"))
+        if (coll.name.Contains("Wave") && !isReady)
         {
+            isReady = true;
             StartCoroutine(ExplosionDeath());
         }
 	}

@@ -63,8 +63,9 @@ public class EnemyShield : MonoBehaviour {
             life -= bulletHit;
         }
 
-        if (coll.name.Contains("Wave"))
+        if (coll.name.Contains("Wave") && !isReady)
         {
+            isReady = true;
             StartCoroutine(ExplosionDeath());
         }
 	}

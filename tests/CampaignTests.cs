@@ -51,6 +51,7 @@ public class CampaignTests : Harness
             Assert.Equal(1, g.stage.CheckEnemies());
             points = PlayerPrefs.GetInt("PointsPrefs");
             Shoot(enemy.GetComponent<EnemyHit>(), "isReady");
+            enemy.SendMessage("OnTriggerEnter2D", GameScene.Hit("Dash"));
             Assert.True(EngineHost.RunUntil(() => !enemy, 1, 1 / 60f));
             Assert.Equal(points + 100, PlayerPrefs.GetInt("PointsPrefs"));
         }

@@ -20,6 +20,7 @@ public class EndlessTests : Harness
     static void Blast(GameObject enemy)
     {
         enemy.SendMessage("OnTriggerEnter2D", GameScene.Hit("Wave"));
+        enemy.SendMessage("OnTriggerEnter2D", GameScene.Hit("Wave"));
         Assert.True(EngineHost.RunUntil(() => !enemy, 1, F));
     }
 
