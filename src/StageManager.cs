@@ -1299,9 +1299,9 @@ public class StageManager : MonoBehaviour {
 
     IEnumerator EndlessModeSpawnRoutine()
     {
-        // Generate random range. Clamped for viewport
-        float endlessMode_randomX = Mathf.Clamp(Random.value, 0.3f, 0.7f);
-        float endlessMode_randomY = Mathf.Clamp(Random.value, 0.2f, 0.8f);
+        // Generate random range. Kept inside the viewport
+        float endlessMode_randomX = Random.Range(0.3f, 0.7f);
+        float endlessMode_randomY = Random.Range(0.2f, 0.8f);
 
         float endlessMode_randomRotation = 45.0f;
 

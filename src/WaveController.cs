@@ -35,10 +35,8 @@ public class WaveController : MonoBehaviour
 
         for (int i = 0; i < enemies.Length; i++)
         {
-            // Clamping a uniform value stacks positions on the limits. About 30% of x values land
-            // exactly on 0.3 and another 30% on 0.7.
-            rand_x = Mathf.Clamp(UnityEngine.Random.value, 0.3f, 0.7f);
-            rand_y = Mathf.Clamp(UnityEngine.Random.value, 0.2f, 0.8f);
+            rand_x = UnityEngine.Random.Range(0.3f, 0.7f);
+            rand_y = UnityEngine.Random.Range(0.2f, 0.8f);
             rand_rotation = 45;
 
             // A z of 60 is the distance from the camera, so all enemies share one plane.
@@ -48,20 +46,22 @@ public class WaveController : MonoBehaviour
 
             if (i > 0)
             {
-                // Rerolls while within 0.5 on both axes of any stored slot. Unfilled slots are
-                // still at the origin, and absolute values make mirrored points count as close.
+                // Rerolls while within 0.5 on both axes of any stored slot, and checks every slot
+                // again after a reroll. Unfilled slots are still at the origin, and absolute values
+                // make mirrored points count as close.
                 for (int j = 0; j < enemiesPosition.Length; j++)
                 {
                     while (Mathf.Abs(Mathf.Abs(vector.x) - Mathf.Abs(enemiesPosition[j].x)) < 0.5f &&
                         Mathf.Abs(Mathf.Abs(vector.y) - Mathf.Abs(enemiesPosition[j].y)) < 0.5f)
                     {
-                        rand_x = Mathf.Clamp(UnityEngine.Random.value, 0.3f, 0.7f);
-                        rand_y = Mathf.Clamp(UnityEngine.Random.value, 0.2f, 0.8f);
+                        rand_x = UnityEngine.Random.Range(0.3f, 0.7f);
+                        rand_y = UnityEngine.Random.Range(0.2f, 0.8f);
                         rand_rotation = 45;
 
                         vector = new Vector3(rand_x, rand_y, 60);
 
                         vector = Camera.main.ViewportToWorldPoint(vector);
+                        j = 0;
                     }
                 }
             }
@@ -135,14 +135,14 @@ public class WaveController : MonoBehaviour
                 return;
             }
 
-            // Rerolls while |player x| plus the clone's x is within 1.5 of zero. For example, a
-            // player at x 2 and a clone at x -1 gives 1, so the clone moves.
-            while (Mathf.Abs(Mathf.Abs(playerReference.transform.position.x) + enemyCloneList[i].transform.position.x) < 1.5f)
+            // Rerolls while the clone's x is within 1.5 of the player's. For example, a player at
+            // x 2 and a clone at x 1 gives 1, so the clone moves.
+            while (Mathf.Abs(playerReference.transform.position.x - enemyCloneList[i].transform.position.x) < 1.5f)
             {
                 Vector3 vector;
 
-                rand_x = Mathf.Clamp(UnityEngine.Random.value, 0.3f, 0.7f);
-                rand_y = Mathf.Clamp(UnityEngine.Random.value, 0.2f, 0.8f);
+                rand_x = UnityEngine.Random.Range(0.3f, 0.7f);
+                rand_y = UnityEngine.Random.Range(0.2f, 0.8f);
                 rand_rotation = 45;
 
                 vector = new Vector3(rand_x, rand_y, 60);

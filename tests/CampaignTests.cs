@@ -43,9 +43,14 @@ public class CampaignTests : Harness
         Assert.True(EngineHost.RunUntil(() => Last(g, "Enemies") != null, 4, F));
         WaveController wave = Last(g, "Enemies").GetComponent<WaveController>();
         Assert.Equal("Enemies 0(Clone)", wave.name);
+        Assert.True(EngineHost.RunUntil(() => GameScene.Ship() != null, 5, F));
+        Assert.False(wave.enemyCloneList[0].activeSelf);
+        GameScene.Ship().transform.position = new Vector3(2, -3, 0);
+        wave.enemyCloneList[0].transform.position = new Vector3(2, 0, 60);
         foreach (GameObject enemy in wave.enemyCloneList)
         {
             Assert.True(EngineHost.RunUntil(() => enemy.activeSelf, 5, F));
+            Assert.True(Mathf.Abs(enemy.transform.position.x - 2) >= 1.5f);
             int points = PlayerPrefs.GetInt("PointsPrefs");
             Assert.True(EngineHost.RunUntil(() => PlayerPrefs.GetInt("PointsPrefs") != points, 1, 1 / 60f));
             Assert.Equal(1, g.stage.CheckEnemies());
