@@ -37,9 +37,9 @@ public class AutoAttackOnOff : MonoBehaviour {
 
     void Update ()
     {
-        // The angle is truncated to an int, so it matches only when the radar is within one degree
-        // above 0.
-        if ((int)Radar.transform.rotation.eulerAngles.z == 0)
+        // The angle is rounded to whole degrees, so it matches when the radar is within half a
+        // degree of 0.
+        if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 0)
         {
             //Enter
             if (Input.GetKey(KeyCode.KeypadEnter) || Input.GetKey(KeyCode.Return) || Input.GetKey(KeyCode.Space))
@@ -63,19 +63,19 @@ public class AutoAttackOnOff : MonoBehaviour {
         StartCoroutine(TriangleControl(4f, time));
         // A click toggles only when the radar already points at 0; otherwise it rotates there,
         // taking longer the farther away the radar is.
-        if ((int)Radar.transform.rotation.eulerAngles.z == 0)
+        if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 0)
         {
             StartCoroutine(AutoAttackCoroutine());
         }
-        else if ((int)Radar.transform.rotation.eulerAngles.z == 30)
+        else if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 30)
         {
             LeanTween.rotateZ(Radar, 0, 0.4f).setEase(LeanTweenType.easeOutBack);
         }
-        else if ((int)Radar.transform.rotation.eulerAngles.z == 60)
+        else if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 60)
         {
             LeanTween.rotateZ(Radar, 0, 0.6f).setEase(LeanTweenType.easeOutBack);
         }
-        else if ((int)Radar.transform.rotation.eulerAngles.z == 90)
+        else if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 90)
         {
             LeanTween.rotateZ(Radar, 0, 0.8f).setEase(LeanTweenType.easeOutBack);
         }

@@ -22,9 +22,9 @@ public class ExitButton : MonoBehaviour {
 
     void Update ()
     {
-        // The angle is truncated to an int, so it matches only when the radar is within one degree
-        // above 90.
-        if ((int)Radar.transform.rotation.eulerAngles.z == 90)
+        // The angle is rounded to whole degrees, so it matches when the radar is within half a
+        // degree of 90.
+        if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 90)
         {
             //Escape
             if (xButtonJoystick.ReturnIsPressed())
@@ -42,19 +42,19 @@ public class ExitButton : MonoBehaviour {
         StartCoroutine(TriangleControl(1.5f, time));
         // The rotation time grows with the distance to 90 degrees; a click at 90 leaves the menu
         // right away.
-        if ((int)Radar.transform.rotation.eulerAngles.z == 0)
+        if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 0)
         {
             LeanTween.rotateZ(Radar, 90, 0.8f).setEase(LeanTweenType.easeOutBack);
         }
-        else if ((int)Radar.transform.rotation.eulerAngles.z == 30)
+        else if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 30)
         {
             LeanTween.rotateZ(Radar, 90, 0.6f).setEase(LeanTweenType.easeOutBack);
         }
-        else if ((int)Radar.transform.rotation.eulerAngles.z == 60)
+        else if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 60)
         {
             LeanTween.rotateZ(Radar, 90, 0.4f).setEase(LeanTweenType.easeOutBack);
         }
-        else if ((int)Radar.transform.rotation.eulerAngles.z == 90)
+        else if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 90)
         {
             Sounds.PlaySound(SoundsGame.menuChoose);
             menuTransition.ChangeSettingsToMain();

@@ -79,7 +79,7 @@ public class MainMenu_Controller : MonoBehaviour
     {
         // The check reads the angle before the tween starts, so the branch below picks the option
         // the dial is moving to, not the one it is leaving.
-        if ((int)radar.transform.rotation.eulerAngles.z <= 60 && downUpArrowBool)
+        if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 <= 60 && downUpArrowBool)
         {
             // All input flags go false until the routine ends, so one stick hold moves only one
             // step per 0.6 s.
@@ -89,26 +89,25 @@ public class MainMenu_Controller : MonoBehaviour
             downUpArrowBool = false;
             enter = false;
             Sounds.PlaySound(SoundsGame.menuChoose);
-            // The cast to int cuts fractions, so the dial must be at rest on a multiple of 30 for
-            // the checks to match.
-            LeanTween.rotateZ(radar, (int)radar.transform.rotation.eulerAngles.z + 30, time * 2).setEase(LeanTweenType.easeSpring);
+            // The angle is rounded, so a dial read back just under or over a stop still matches it.
+            LeanTween.rotateZ(radar, Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 + 30, time * 2).setEase(LeanTweenType.easeSpring);
 
-            if ((int)radar.transform.rotation.eulerAngles.z == 60)
+            if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 60)
             {
                 StartCoroutine(TriangleControl(2.5f, time));
                 ScaleOption(3);
             }
-            else if ((int)radar.transform.rotation.eulerAngles.z == 0)
+            else if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 0)
             {
                 StartCoroutine(TriangleControl(3.8f, time));
                 ScaleOption(1);
             }
-            else if ((int)radar.transform.rotation.eulerAngles.z == 30)
+            else if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 30)
             {
                 StartCoroutine(TriangleControl(3.6f, time));
                 ScaleOption(2);
             }
-            else if ((int)radar.transform.rotation.eulerAngles.z == 90)
+            else if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 90)
             {
                 StartCoroutine(TriangleControl(2.5f, time));
                 ScaleOption(0);
@@ -127,7 +126,7 @@ public class MainMenu_Controller : MonoBehaviour
 
     IEnumerator UpArrowRoutine()
     {
-        if ((int)radar.transform.rotation.eulerAngles.z >= 30 && upDownArrowBool)
+        if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 >= 30 && upDownArrowBool)
         {
             upDownArrowBool = false;
             downArrowBool = false;
@@ -135,24 +134,24 @@ public class MainMenu_Controller : MonoBehaviour
             downUpArrowBool = false;
             enter = false;
             Sounds.PlaySound(SoundsGame.menuChoose);
-            LeanTween.rotateZ(radar, (int)radar.transform.rotation.eulerAngles.z - 30, time *2).setEase(LeanTweenType.easeSpring);
+            LeanTween.rotateZ(radar, Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 - 30, time *2).setEase(LeanTweenType.easeSpring);
 
-            if ((int)radar.transform.rotation.eulerAngles.z == 30)
+            if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 30)
             {
                 StartCoroutine(TriangleControl(3.0f, time));
                 ScaleOption(0);
             }
-            else if ((int)radar.transform.rotation.eulerAngles.z == 60)
+            else if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 60)
             {
                 StartCoroutine(TriangleControl(3.8f, time));
                 ScaleOption(1);
             }
-            else if ((int)radar.transform.rotation.eulerAngles.z == 90)
+            else if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 90)
             {
                 StartCoroutine(TriangleControl(3.6f, time));
                 ScaleOption(2);
             }
-            else if ((int)radar.transform.rotation.eulerAngles.z == 0)
+            else if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 0)
             {
                 StartCoroutine(TriangleControl(3.4f, time));
                 ScaleOption(3);
@@ -175,19 +174,19 @@ public class MainMenu_Controller : MonoBehaviour
     {      
         Sounds.PlaySound(SoundsGame.menuChoose);
 
-        if ((int)radar.transform.rotation.eulerAngles.z == 0)
+        if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 0)
         {
             menuTransition.ChangeMainToGameMode();
         }
-        else if ((int)radar.transform.rotation.eulerAngles.z == 30)
+        else if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 30)
         {
             menuTransition.ChangeMainToSettings();
         }
-        else if ((int)radar.transform.rotation.eulerAngles.z == 60)
+        else if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 60)
         {
             menuTransition.ChangeMainToCredits();
         }
-        else if ((int)radar.transform.rotation.eulerAngles.z == 90)
+        else if (Mathf.RoundToInt(radar.transform.rotation.eulerAngles.z) % 360 == 90)
         {
             Application.Quit();
         }

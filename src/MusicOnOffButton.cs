@@ -32,7 +32,7 @@ public class MusicOnOffButton : MonoBehaviour
     void Update()
     {
         // Pressing X toggles music only while the dial is at 30, the music option.
-        if (((int)Radar.transform.rotation.eulerAngles.z == 30 && xButtonJoystick.ReturnIsPressed()) && canClick)
+        if ((Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 30 && xButtonJoystick.ReturnIsPressed()) && canClick)
         {
             Sounds.PlaySound(SoundsGame.menuChoose);
             StartCoroutine(MusicCoroutine());
@@ -49,15 +49,15 @@ public class MusicOnOffButton : MonoBehaviour
 
         // Clicking while the dial is elsewhere turns it to 30; only a click when it is already at
         // 30 toggles.
-        if ((int)Radar.transform.rotation.eulerAngles.z == 0)
+        if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 0)
             LeanTween.rotateZ(Radar, 30, .4f).setEase(LeanTweenType.easeOutBack);
-        else if ((int)Radar.transform.rotation.eulerAngles.z == 30)
+        else if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 30)
         {
             StartCoroutine(MusicCoroutine());
         }
-        else if ((int)Radar.transform.rotation.eulerAngles.z == 60)
+        else if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 60)
             LeanTween.rotateZ(Radar, 30, .4f).setEase(LeanTweenType.easeOutBack);
-        else if ((int)Radar.transform.rotation.eulerAngles.z == 90)
+        else if (Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 90)
             LeanTween.rotateZ(Radar, 30, .6f).setEase(LeanTweenType.easeOutBack);
     }
 

@@ -36,25 +36,25 @@ public class OnClickCredits : MonoBehaviour {
         // the value set by the previous click.
         StartCoroutine(TriangleControl(3.7f, time));
 
-        // The cast truncates, so only an angle at or just above a whole stop matches.
-        if((int) Radar.transform.rotation.eulerAngles.z == 0)
+        // The angle is rounded, so an angle just under or above a whole stop matches it.
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 0)
         {
             time = 0.7f;
             LeanTween.rotateZ(Radar, 60.0f, 0.6f).setEase(LeanTweenType.easeOutBack);
         }
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 30)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 30)
         {
             time = 0.5f;
             LeanTween.rotateZ(Radar, 60.0f, 0.4f).setEase(LeanTweenType.easeOutBack);
         }
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 60)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 60)
         {
             menuTransition.ChangeMainToCredits();
         }
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 90)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 90)
         {
             time = 0.5f;
             LeanTween.rotateZ(Radar, 60.0f, 0.4f).setEase(LeanTweenType.easeOutBack);

@@ -33,25 +33,25 @@ public class OnClickPlayGame : MonoBehaviour {
         // click's duration.
         StartCoroutine(TriangleControl(3.0f, time));
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 0)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 0)
         {
             menuTransition.ChangeMainToGameMode();
         }
 
         // Farther stops take longer: 0.4 s from 30, 0.6 s from 60, 0.8 s from 90.
-        if((int) Radar.transform.rotation.eulerAngles.z == 30)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 30)
         {
             time = 0.3f;
             LeanTween.rotateZ(Radar, 0.0f, 0.4f).setEase(LeanTweenType.easeOutBack);
         }
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 60)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 60)
         {
             time = 0.5f;
             LeanTween.rotateZ(Radar, 0.0f, 0.6f).setEase(LeanTweenType.easeOutBack);
         }
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 90)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 90)
         {
             time = 0.7f;
             LeanTween.rotateZ(Radar, 0.0f, 0.8f).setEase(LeanTweenType.easeOutBack);

@@ -31,26 +31,26 @@ public class OnClickQuit : MonoBehaviour {
         // after this.
         StartCoroutine(TriangleControl(2.5f, time));
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 0)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 0)
         {
             time = 0.7f;
             LeanTween.rotateZ(Radar, 90.0f, 0.8f).setEase(LeanTweenType.easeOutBack);
         }
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 30)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 30)
         {
             time = 0.5f;
             LeanTween.rotateZ(Radar, 90.0f, 0.6f).setEase(LeanTweenType.easeOutBack);
         }
 
         // Rotation time shrinks as the stop gets closer: 0.8, 0.6, then 0.4 s.
-        if((int) Radar.transform.rotation.eulerAngles.z == 60)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 60)
         {
             time = 0.3f;
             LeanTween.rotateZ(Radar, 90.0f, 0.4f).setEase(LeanTweenType.easeOutBack);
         }
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 90)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 90)
         {
             Application.Quit();
         }

@@ -34,25 +34,25 @@ public class OnClickSettings : MonoBehaviour {
 
         mm_Selected.Resize(2);
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 0)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 0)
         {
             time = 0.3f;
             LeanTween.rotateZ(Radar, 30.0f, 0.4f).setEase(LeanTweenType.easeOutBack);
         }
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 30)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 30)
         {
             menuTransition.ChangeMainToSettings();
         }
 
-        if((int) Radar.transform.rotation.eulerAngles.z == 60)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 60)
         {
             time = 0.3f;
             LeanTween.rotateZ(Radar, 30.0f, 0.4f).setEase(LeanTweenType.easeOutBack);
         }
 
         // 90 is two stops away, so it gets the longer 0.6 s rotation.
-        if((int) Radar.transform.rotation.eulerAngles.z == 90)
+        if(Mathf.RoundToInt(Radar.transform.rotation.eulerAngles.z) % 360 == 90)
         {
             time = 0.5f;
             LeanTween.rotateZ(Radar, 30.0f, 0.6f).setEase(LeanTweenType.easeOutBack);

@@ -104,10 +104,12 @@ public class MenuTests : MenuScene
         AssertShown(Panels()[area]);
     }
 
-    [Fact]
-    public void DialTurnsWithTheKeysAndXEntersTheOption()
+    [Theory]
+    [InlineData(0f)]
+    [InlineData(-0.0001f)]
+    public void DialTurnsWithTheKeysAndXEntersTheOption(float from)
     {
-        Menu(0);
+        Menu(0, () => radar.transform.localEulerAngles = new Vector3(0, 0, from));
         Key(KeyCode.DownArrow);
         Assert.Equal(30, (int)radar.transform.eulerAngles.z);
         Assert.Equal(0.92f, options[1].transform.localScale.x);
