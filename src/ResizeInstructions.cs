@@ -31,7 +31,7 @@ public class ResizeInstructions : MonoBehaviour
     float width = spriteRenderer.sprite.bounds.size.x;
     float height = spriteRenderer.sprite.bounds.size.y;
 
-    float worldScreenHeight = Camera.main.orthographicSize * 0.02f;
+    float worldScreenHeight = Camera.main.orthographicSize * 2.0f;
     // Keeps the screen's aspect ratio. At 1920x1080, the width is the height times about 1.78.
     float worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
 

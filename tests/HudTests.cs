@@ -77,7 +77,7 @@ public class HudTests : Harness
         EngineHost.Step();
 
         Near(new Vector3(14.2222f, 8, 1), tv.transform);
-        Near(new Vector3(0.177778f, 0.1f, 1), instructions.transform);
+        Near(new Vector3(17.7778f, 10, 1), instructions.transform);
         Near(new Vector3(-7.1111f, 0, 1), show.transform);
         Near(new Vector3(8.8889f, 5, 1), triangle.transform);
         Assert.Equal("STAGE 3.1.1", stage.text);
