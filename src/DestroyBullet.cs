@@ -10,6 +10,12 @@ public class DestroyBullet : MonoBehaviour {
 
     private bool isDone;
 
+    // A bullet taken from the pool again gets a new timer.
+    void OnEnable ()
+    {
+        isDone = false;
+    }
+
     void Update ()
     {
         // Assumes the camera is centred on the origin, so the negated corner gives the opposite
@@ -36,7 +42,7 @@ public class DestroyBullet : MonoBehaviour {
             UbhObjectPool.Instance.ReleaseGameObject(this.gameObject, false);
         }
 
-        // One timer runs per cycle; isDone resets only when the timer fires.
+        // One timer runs per cycle; isDone resets when the timer fires or the bullet is enabled.
         if (!isDone)
         {
             isDone = true;

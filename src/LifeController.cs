@@ -78,7 +78,7 @@ public class LifeController : MonoBehaviour
 
     IEnumerator LooseLifeAnimation()
     {
-        float old_size = textLife.transform.localScale.x;
+        float old_size = size.x;
         Vector3 shipPosBefore = shipLife.transform.position;
         Vector3 lifeTextBefore = textLife.transform.position;
             LeanTween.scale(textLife, size*1.2f, 0.05f);

@@ -74,9 +74,8 @@ public class MusicController : MonoBehaviour
 
     IEnumerator FadeOut()
     {
-        // The volume stays clamped at 0, so these loops never end and keep running until the
-        // object is destroyed.
-        while (aSource.volume >= 0.0f)
+        // The volume is clamped at 0, so these loops end when it reaches 0.
+        while (aSource.volume > 0.0f)
         {
             aSource.volume -= 0.004f;
             yield return new WaitForSeconds(waitTime);
@@ -85,7 +84,7 @@ public class MusicController : MonoBehaviour
 
     IEnumerator FadeOutGameOver()
     {
-        while (aSource.volume >= 0.0f)
+        while (aSource.volume > 0.0f)
         {
             // Three times the normal step, so game over fades out in a third of the time.
             aSource.volume -= 0.012f;

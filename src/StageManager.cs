@@ -185,7 +185,7 @@ public class StageManager : MonoBehaviour {
         InputDevice inputDevice = InputManager.ActiveDevice;
 
         //If there's keyboard input, joystick input or the pause button was pressed.
-        if (Input.GetKey(KeyCode.Escape) || inputDevice.CommandWasPressed || pauseButtonJoystick.ReturnIsPressed())
+        if (Input.GetKeyDown(KeyCode.Escape) || inputDevice.CommandWasPressed || pauseButtonJoystick.ReturnIsPressed())
         {
             // System makes sure that nothing is interfering with the pause action.
             if (!routineBool && !pauseRoutineBool)
@@ -361,7 +361,7 @@ public class StageManager : MonoBehaviour {
     /// </summary>
     IEnumerator SpawnBossAfterXSeconds (float seconds)
     {
-        yield return new WaitForSeconds(2.0f);
+        yield return new WaitForSeconds(seconds);
 
         if (ReturnDanger() == 1)
         {

@@ -28,8 +28,7 @@ public class VirtualLeftJoystick : MonoBehaviour, IDragHandler, IPointerUpHandle
             localpoint.x = localpoint.x / backgroundImage.rectTransform.sizeDelta.x;
             localpoint.y = localpoint.y / backgroundImage.rectTransform.sizeDelta.y;
 
-            // Vertical input is kept in z, so the Vector2 returned by Angle carries only x, with y
-            // always 0.
+            // Vertical input is kept in z; Vertical and Angle read it from there.
             inputVector = new Vector3(localpoint.x * 2 - 1, 0, localpoint.y * 2 - 1);
             // Limits input to the unit circle. For example, (1, 1) becomes about (0.71, 0.71).
             inputVector = (inputVector.magnitude > 1.0f) ? inputVector.normalized : inputVector;
@@ -72,6 +71,6 @@ public class VirtualLeftJoystick : MonoBehaviour, IDragHandler, IPointerUpHandle
 
 	public Vector2 Angle()
 	{
-		return inputVector;
+		return new Vector2(inputVector.x, inputVector.z);
 	}
 }
