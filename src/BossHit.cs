@@ -26,7 +26,7 @@ public class BossHit : MonoBehaviour
         currentDifficultyLevel = ES2.Load<int>("CurrentDifficultyLevel.txt");
         // Integer division, so on difficulty 3 stage 2 adds 75 and stage 4 adds 37; later stages
         // get a smaller bonus.
-        int dif = (int) 150 / stage;
+        int dif = 150 / stage;
         // Stage 2 gives 600 + 300 = 900 life.
         life = 600 + (150 * stage);
         if (currentDifficultyLevel == 3)

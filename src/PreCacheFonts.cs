@@ -28,7 +28,7 @@ public class PreCacheFonts : MonoBehaviour {
 	IEnumerator Cache()
 	{
 		//Render all the glyph characters on the dummy object
-		MeshRenderer mText = (MeshRenderer)GetComponent<MeshRenderer>();
+		MeshRenderer mText = GetComponent<MeshRenderer>();
 
 		//Loop through each font
 		for (int dex = 0; dex < fonts.Length; dex++)

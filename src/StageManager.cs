@@ -365,17 +365,17 @@ public class StageManager : MonoBehaviour {
 
         if (ReturnDanger() == 1)
         {
-            GameObject boss = Instantiate(bossModel[0], new Vector2(0, 0), Quaternion.identity) as GameObject;
+            GameObject boss = Instantiate(bossModel[0], new Vector2(0, 0), Quaternion.identity);
             boss.transform.SetParent(_CharacterPool);
         }
         else if(ReturnDanger() == 2)
         {
-            GameObject boss = Instantiate(bossModel[1], new Vector2(0, 0), Quaternion.identity) as GameObject;
+            GameObject boss = Instantiate(bossModel[1], new Vector2(0, 0), Quaternion.identity);
             boss.transform.SetParent(_CharacterPool);
         }
         else if (ReturnDanger() == 3)
         {
-            GameObject boss = Instantiate(bossModel[2], new Vector2(0, 0), Quaternion.identity) as GameObject;
+            GameObject boss = Instantiate(bossModel[2], new Vector2(0, 0), Quaternion.identity);
             boss.transform.SetParent(_CharacterPool);
         }
 
@@ -970,12 +970,12 @@ public class StageManager : MonoBehaviour {
             {
                 // PlayerHitExplosion 1 uses envyObjects[1], and any other value uses
                 // envyObjects[0].
-                GameObject shipexp = Instantiate(envyObjects[1], ship.transform.position, Quaternion.identity) as GameObject;
+                GameObject shipexp = Instantiate(envyObjects[1], ship.transform.position, Quaternion.identity);
                 shipexp.transform.SetParent(_CharacterPool);
             }
             else
             {
-                GameObject shipexp = Instantiate(envyObjects[0], ship.transform.position, Quaternion.identity) as GameObject;
+                GameObject shipexp = Instantiate(envyObjects[0], ship.transform.position, Quaternion.identity);
                 shipexp.transform.SetParent(_CharacterPool);
             }
 
@@ -1165,19 +1165,19 @@ public class StageManager : MonoBehaviour {
         if (PlayerPrefs.GetInt("ShipChoose") == 1)
         {
             // shipModel must hold three prefabs in ShipChoose order 1-3.
-            GameObject prefab_ship = Instantiate(shipModel[0], shipModelSpawn, Quaternion.identity) as GameObject;
+            GameObject prefab_ship = Instantiate(shipModel[0], shipModelSpawn, Quaternion.identity);
             prefab_ship.transform.SetParent(_CharacterPool);
             ship = prefab_ship;
         }
         else if (PlayerPrefs.GetInt("ShipChoose") == 2)
         {
-            GameObject prefab_ship = Instantiate(shipModel[1], shipModelSpawn, Quaternion.identity) as GameObject;
+            GameObject prefab_ship = Instantiate(shipModel[1], shipModelSpawn, Quaternion.identity);
             prefab_ship.transform.SetParent(_CharacterPool);
             ship = prefab_ship;
         }
         else if (PlayerPrefs.GetInt("ShipChoose") == 3)
         {
-            GameObject prefab_ship = Instantiate(shipModel[2], shipModelSpawn, Quaternion.identity) as GameObject;
+            GameObject prefab_ship = Instantiate(shipModel[2], shipModelSpawn, Quaternion.identity);
             prefab_ship.transform.SetParent(_CharacterPool);
             ship = prefab_ship;
         }
@@ -1321,21 +1321,21 @@ public class StageManager : MonoBehaviour {
         // pool, and 30 on the level 03 pool. Each pool must be non-empty once reached.
         if (totalEnemiesSpawnedInEndlessMode < 15)
         {
-            enemyClone = Instantiate(endlessModeEnemies_level01[UnityEngine.Random.Range(0, endlessModeEnemies_level01.Length)], endlessMode_Position, Quaternion.Euler(new Vector3(0f, 0f, endlessMode_randomRotation))) as GameObject;
+            enemyClone = Instantiate(endlessModeEnemies_level01[UnityEngine.Random.Range(0, endlessModeEnemies_level01.Length)], endlessMode_Position, Quaternion.Euler(new Vector3(0f, 0f, endlessMode_randomRotation)));
 
             totalEnemiesSpawnedInEndlessMode += 1;
 
         }
         else if (totalEnemiesSpawnedInEndlessMode >= 15 && totalEnemiesSpawnedInEndlessMode < 30)
         {
-            enemyClone = Instantiate(endlessModeEnemies_level02[UnityEngine.Random.Range(0, endlessModeEnemies_level02.Length)], endlessMode_Position, Quaternion.Euler(new Vector3(0f, 0f, endlessMode_randomRotation))) as GameObject;
+            enemyClone = Instantiate(endlessModeEnemies_level02[UnityEngine.Random.Range(0, endlessModeEnemies_level02.Length)], endlessMode_Position, Quaternion.Euler(new Vector3(0f, 0f, endlessMode_randomRotation)));
 
             totalEnemiesSpawnedInEndlessMode += 1;
 
         }
         else
         {
-            enemyClone = Instantiate(endlessModeEnemies_level03[UnityEngine.Random.Range(0, endlessModeEnemies_level03.Length)], endlessMode_Position, Quaternion.Euler(new Vector3(0f, 0f, endlessMode_randomRotation))) as GameObject;
+            enemyClone = Instantiate(endlessModeEnemies_level03[UnityEngine.Random.Range(0, endlessModeEnemies_level03.Length)], endlessMode_Position, Quaternion.Euler(new Vector3(0f, 0f, endlessMode_randomRotation)));
 
             totalEnemiesSpawnedInEndlessMode += 1;
         }

@@ -19,7 +19,7 @@ public class StarsController : MonoBehaviour
             // front of the camera.
             vector = new Vector3(Random.value, Random.value, 1);
             vector = Camera.main.ViewportToWorldPoint(vector);
-            GameObject startCreated = (GameObject)Instantiate(star, vector, Quaternion.identity);
+            GameObject startCreated = Instantiate(star, vector, Quaternion.identity);
             startCreated.transform.SetParent(_starHandler);
         }
 }

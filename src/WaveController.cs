@@ -69,7 +69,7 @@ public class WaveController : MonoBehaviour
             enemiesPosition[i] = vector;
 
             // Clones stay inactive and parented to this wave until SpawnEnemy turns them on.
-            GameObject enemyClone = (GameObject)Instantiate(enemies[i], vector, Quaternion.Euler(new Vector3(0, 0, rand_rotation)));
+            GameObject enemyClone = Instantiate(enemies[i], vector, Quaternion.Euler(new Vector3(0, 0, rand_rotation)));
             enemyClone.transform.SetParent(gameObject.transform);
             enemyClone.SetActive(false);
 

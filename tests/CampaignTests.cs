@@ -96,7 +96,7 @@ public class CampaignTests : Harness
         GameObject enemy = Last(g, "Enemies").GetComponent<WaveController>().enemyCloneList[0];
         enemy.SetActive(true);
         EnemyShield shield = Make<EnemyShield>("shield", s => s.addLife = 5);
-        GameObject boss = (GameObject)Object.Instantiate(g.bosses[difficulty - 1], Vector3.zero, Quaternion.identity);
+        GameObject boss = Object.Instantiate(g.bosses[difficulty - 1], Vector3.zero, Quaternion.identity);
         EngineHost.Step();
         Assert.Equal(enemyHits, Shoot(enemy.GetComponent<EnemyHit>(), "isReady"));
         Assert.Equal(shieldHits, Shoot(shield, "isReady"));
@@ -151,7 +151,7 @@ public class CampaignTests : Harness
         }
         g.stage.ChangeLevel();
         g.stage.ChangeLevel();
-        GameObject boss = (GameObject)Object.Instantiate(g.bosses[difficulty - 1], Vector3.zero, Quaternion.identity);
+        GameObject boss = Object.Instantiate(g.bosses[difficulty - 1], Vector3.zero, Quaternion.identity);
         EngineHost.Step();
         Shoot(boss.GetComponent<BossHit>(), "isDone");
         Assert.True(EngineHost.RunUntil(() => g.background.activeSelf, 1, F));

@@ -24,8 +24,6 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, position, rotation); }
 

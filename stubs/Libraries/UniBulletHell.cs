@@ -42,7 +42,7 @@ public class UbhObjectPool : UbhSingletonMonoBehavior<UbhObjectPool>
                 return old;
             }
         }
-        GameObject go = (GameObject)Instantiate(prefab, position, rotation);
+        GameObject go = Instantiate(prefab, position, rotation);
         go.SetActive(true);
         prefabOf[go] = prefab;
         return go;
