@@ -39,8 +39,7 @@ public class EnemyHit : MonoBehaviour {
         if (currentDifficultyLevel == 3)
         {
             // Difficulty 3, stage 3 gives 60 + 30 + 30 = 120, then 150 after the 1.25 factor.
-            float life_float = life * 1.25f;
-            life = (int) Mathf.Round(life_float);
+            life = (int) Mathf.Round(life * 1.25f);
         }
 
 		bulletHit = 11 - (PlayerPrefs.GetInt("CurrentGunSet") * 2 - 1);

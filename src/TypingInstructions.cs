@@ -44,10 +44,8 @@ public class TypingInstructions : MonoBehaviour
             currentDifficultyLevel = 1;
         }
 
-        string fun = "EndlessMode";
-		
         // An EndlessMode preference of 1 swaps the per-difficulty briefing for the endless text.
-        if (PlayerPrefs.GetInt(fun) != 1)
+        if (PlayerPrefs.GetInt("EndlessMode") != 1)
         {
 
             message = introductionMessages[currentDifficultyLevel - 1].text;
