@@ -19,8 +19,8 @@ public class StarsController : MonoBehaviour
             // front of the camera.
             vector = new Vector3(Random.value, Random.value, 1);
             vector = Camera.main.ViewportToWorldPoint(vector);
-            GameObject startCreated = Instantiate(star, vector, Quaternion.identity);
-            startCreated.transform.SetParent(_starHandler);
+            GameObject starCreated = Instantiate(star, vector, Quaternion.identity);
+            starCreated.transform.SetParent(_starHandler);
         }
 }
 }
