@@ -53,7 +53,7 @@ public class LifeController : MonoBehaviour
         lifeText.text = "x" + lifeCount.ToString();
     }
 
-    public void LooseLife()
+    public void LoseLife()
     {
         lifeCount--;
 
@@ -63,7 +63,7 @@ public class LifeController : MonoBehaviour
 
         if(lifeCount > 0)
         {
-            StartCoroutine(LooseLifeAnimation());
+            StartCoroutine(LoseLifeAnimation());
         }
         // A life lost at zero or below also triggers game over, so extra hits during the abort
         // restart the sequence.
@@ -76,7 +76,7 @@ public class LifeController : MonoBehaviour
         }
     }
 
-    IEnumerator LooseLifeAnimation()
+    IEnumerator LoseLifeAnimation()
     {
         float old_size = size.x;
         Vector3 shipPosBefore = shipLife.transform.position;

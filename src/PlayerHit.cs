@@ -58,7 +58,7 @@ public class PlayerHit : MonoBehaviour
                     Sounds.PlaySound(SoundsGame.playerExplosion);
                 }
 
-                lifeController.LooseLife();
+                lifeController.LoseLife();
                 PlayerPrefs.SetInt("PlayerHitExplosion", 1);
                 PlayerPrefs.SetInt("PlayerIsDead", 1);
 
