@@ -26,7 +26,7 @@ public class BossWaveController : MonoBehaviour
 
 		for (int i = 0; i < enemies.Length; i++)
 		{
-			rand_rotation = (45);
+			rand_rotation = 45;
 
 			// z of 60 is the distance from the camera used for the viewport-to-world conversion.
 			Vector3 pos = new Vector3(enemyPositions[i].x, enemyPositions[i].y, 60f);
